@@ -1,6 +1,16 @@
 using UnityEngine;
 using System.Collections;
 [System.Serializable]
+ public class ActivateFunctions {
+	public GameObject reciever;
+	public string functionName;
+}
+[System.Serializable]
+ public class FailFunctions {
+	public GameObject reciever;
+	public string functionName;
+}
+[System.Serializable]
  public class LHcontainer : MonoBehaviour {
 	private Transform thisTransform;
 	// Assign a lock gameobject that contains the lock scripts.
@@ -217,9 +227,7 @@ using System.Collections;
 		if (requiredTool != string.Empty) {
 			if (lockobj) {
 				for (var i=0; i<activator.GetComponent<LHinventory>().inventory.Length; i++) {
-					// The count must be above 1, so a slot holding a single tool does not count as
-					// having it.
-					if (activator.GetComponent<LHinventory>().inventory[i].tool == requiredTool && activator.GetComponent<LHinventory>().inventory[i].count >1) { 
+					if (activator.GetComponent<LHinventory>().inventory[i].tool == requiredTool && activator.GetComponent<LHinventory>().inventory[i].count >=1) { 
 						// With duplicate slots for the same tool, the last matching slot's index
 						// is the one stored.
 						found = true;

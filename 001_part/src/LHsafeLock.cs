@@ -1,0 +1,5 @@
+using UnityEngine;
+[System.Serializable]
+ public class LHsafeLock : LHlock {
+	public new int requiredToolIndex;
+}
