@@ -4,98 +4,97 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public static class EngineHost
 {
-    public static class EngineHost
+    internal static readonly List<GameObject> scene = new();
+    internal static readonly List<(Object obj, float at)> destroys = new();
+    static readonly List<Routine> routines = new();
+    static int frame;
+    public static readonly Dictionary<string, float> axes = new();
+    public static readonly List<Touch> touches = new();
+    // A mouse press lasts one frame.
+    public static bool click;
+
+    class Routine
     {
-        internal static readonly List<GameObject> scene = new List<GameObject>();
-        internal static readonly List<(Object obj, float at)> destroys = new List<(Object, float)>();
-        static readonly List<Routine> routines = new List<Routine>();
-        static int frame;
-        public static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-        public static readonly List<Touch> touches = new List<Touch>();
-        // A mouse press lasts one frame.
-        public static bool click;
+        public MonoBehaviour owner;
+        public IEnumerator steps;
+        public float at;
+        public int frame;
+    }
 
-        class Routine
+    // Empties the scene and the engine's state, for a fresh start.
+    public static void Reset()
+    {
+        scene.Clear();
+        destroys.Clear();
+        routines.Clear();
+        axes.Clear();
+        touches.Clear();
+        click = false;
+        frame = 0;
+        Time.time = 0;
+    }
+
+    // A prefab is kept out of the scene: it runs nothing and Find does not see it.
+    public static void Prefab(GameObject prefab) => scene.Remove(prefab);
+
+    internal static void Run(MonoBehaviour owner, IEnumerator steps)
+    {
+        var routine = new Routine { owner = owner, steps = steps };
+        routines.Add(routine);
+        Resume(routine);
+    }
+
+    static void Resume(Routine routine)
+    {
+        if (!routine.owner || !routine.owner.gameObject.activeSelf || !routine.steps.MoveNext())
         {
-            public MonoBehaviour owner;
-            public IEnumerator steps;
-            public float at;
-            public int frame;
+            routines.Remove(routine);
+            return;
         }
+        routine.frame = frame;
+        routine.at = Time.time + (routine.steps.Current is WaitForSeconds wait ? wait.seconds : 0);
+    }
 
-        // Empties the scene and the engine's state, for a fresh start.
-        public static void Reset()
-        {
-            scene.Clear();
-            destroys.Clear();
-            routines.Clear();
-            axes.Clear();
-            touches.Clear();
-            click = false;
-            frame = 0;
-            Time.time = 0;
-        }
-
-        // A prefab is kept out of the scene: it runs nothing and Find does not see it.
-        public static void Prefab(GameObject prefab) => scene.Remove(prefab);
-
-        internal static void Run(MonoBehaviour owner, IEnumerator steps)
-        {
-            var routine = new Routine { owner = owner, steps = steps };
-            routines.Add(routine);
+    public static void Step(float deltaTime = 0.02f)
+    {
+        frame++;
+        Time.deltaTime = deltaTime;
+        Time.time += deltaTime;
+        // Scripts added during this frame begin on the next one.
+        var scripts = scene.Where(g => g.activeSelf).SelectMany(g => g.components.OfType<Behaviour>()).ToList();
+        foreach (var script in scripts.Where(s => !s.started))
+            if (script && script.enabled && script.gameObject.activeSelf)
+            {
+                script.started = true;
+                script.Call("Start");
+            }
+        Send(scripts, "FixedUpdate");
+        Send(scripts, "Update");
+        foreach (var routine in routines.Where(r => r.frame < frame && r.at <= Time.time).ToList())
             Resume(routine);
-        }
-
-        static void Resume(Routine routine)
+        GUI.labels.Clear();
+        Send(scripts, "OnGUI");
+        foreach (var due in destroys.Where(d => d.at <= Time.time).ToList())
         {
-            if (!routine.owner || !routine.owner.gameObject.activeSelf || !routine.steps.MoveNext())
+            destroys.Remove(due);
+            due.obj.destroyed = true;
+            if (due.obj is GameObject gone)
             {
-                routines.Remove(routine);
-                return;
+                scene.Remove(gone);
+                gone.components.ForEach(c => c.destroyed = true);
             }
-            routine.frame = frame;
-            routine.at = Time.time + (routine.steps.Current is WaitForSeconds wait ? wait.seconds : 0);
         }
+        click = false;
+    }
 
-        public static void Step(float deltaTime = 0.02f)
-        {
-            frame++;
-            Time.deltaTime = deltaTime;
-            Time.time += deltaTime;
-            // Scripts added during this frame begin on the next one.
-            var scripts = scene.Where(g => g.activeSelf).SelectMany(g => g.components.OfType<Behaviour>()).ToList();
-            foreach (var script in scripts.Where(s => !s.started))
-                if (script && script.enabled && script.gameObject.activeSelf)
-                {
-                    script.started = true;
-                    script.Call("Start");
-                }
-            Send(scripts, "FixedUpdate");
-            Send(scripts, "Update");
-            foreach (var routine in routines.Where(r => r.frame < frame && r.at <= Time.time).ToList())
-                Resume(routine);
-            GUI.labels.Clear();
-            Send(scripts, "OnGUI");
-            foreach (var due in destroys.Where(d => d.at <= Time.time).ToList())
-            {
-                destroys.Remove(due);
-                due.obj.destroyed = true;
-                if (due.obj is GameObject gone)
-                {
-                    scene.Remove(gone);
-                    gone.components.ForEach(c => c.destroyed = true);
-                }
-            }
-            click = false;
-        }
-
-        static void Send(List<Behaviour> scripts, string method)
-        {
-            foreach (var script in scripts)
-                if (script && script.started && script.enabled && script.gameObject.activeSelf)
-                    script.Call(method);
-        }
+    static void Send(List<Behaviour> scripts, string method)
+    {
+        foreach (var script in scripts)
+            if (script && script.started && script.enabled && script.gameObject.activeSelf)
+                script.Call(method);
     }
 }

@@ -2,46 +2,42 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
+// A locked door whose lock prefab wants lockpicks; the player carries one.
 public class ContainerTests : Scene
 {
-    readonly GameObject player;
-    readonly GameObject door;
-    readonly GameObject hero;
-    readonly LHenlarge receiver;
-    readonly LHcontainer container;
-    readonly Collider playerCollider;
+    readonly Collider player = Make<Collider>("Player", "Player");
+    readonly TweenRotation door = Make<TweenRotation>("Door");
+    readonly GameObject hero = new GameObject("Hero");
+    readonly Transform receiver = new GameObject("Receiver").transform;
+    readonly LHcontainer container = Make<LHcontainer>("Container");
 
-    // A locked door whose lock prefab wants lockpicks; the player carries one.
     public ContainerTests()
     {
-        playerCollider = Make<Collider>("Player", "Player");
-        player = playerCollider.gameObject;
-        door = new GameObject("Door");
-        hero = new GameObject("Hero");
         player.transform.position = new Vector3(3, 0, 0);
-        player.AddComponent<LHinventory>().inventory = new[] { new Inventory() };
-        door.AddComponent<TweenRotation>().enabled = false;
-        door.AddComponent<AudioSource>();
+        player.gameObject.AddComponent<LHinventory>().inventory = new[] { new Inventory() };
+        door.enabled = false;
+        door.gameObject.AddComponent<AudioSource>();
         hero.SetActive(false);
-        receiver = Make<LHenlarge>("Receiver");
-        var lockPrefab = Make<LHlock>("Lock");
-        EngineHost.Prefab(lockPrefab.gameObject);
-        container = Make<LHcontainer>("Container");
+        receiver.gameObject.AddComponent<LHenlarge>();
         container.gameObject.AddComponent<AudioSource>();
-        container.Door = door;
+        container.Door = door.gameObject;
         container.heroStuff = new[] { hero };
-        container.lockobj = lockPrefab.transform;
+        container.lockobj = Make<LHlock>("Lock").transform;
+        EngineHost.Prefab(container.lockobj.gameObject);
         container.activateFunctions = new[] { new ActivateFunctions { reciever = receiver.gameObject, functionName = "Enlarge" } };
         container.failFunctions = new[] { new FailFunctions { reciever = receiver.gameObject, functionName = "Enlarge" } };
+        EngineHost.Step();
     }
 
-    void Enter()
+    void Trigger(string message, Collider other) => container.gameObject.SendMessage(message, other);
+
+    static string Labels()
     {
         EngineHost.Step();
-        container.gameObject.SendMessage("OnTriggerEnter", playerCollider);
+        return string.Join("|", GUI.labels.Select(l => l.text));
     }
 
-    void Touch(TouchPhase phase, int frames)
+    static void Touch(TouchPhase phase, int frames)
     {
         EngineHost.touches.Clear();
         EngineHost.touches.Add(new Touch { phase = phase });
@@ -52,15 +48,14 @@ public class ContainerTests : Scene
     public void UnlockedClickOpensTheDoorAfterASecond()
     {
         container.locked = false;
-        Enter();
+        Trigger("OnTriggerEnter", player);
         Click();
         Assert.True(hero.activeSelf);
-        Assert.Equal(1.1f, receiver.transform.localScale.x, 3);
+        Assert.Equal(1.1f, receiver.localScale.x, 3);
         Frames(45);
-        Assert.False(door.GetComponent<TweenRotation>().enabled);
+        Assert.False(door.enabled);
         Frames(10);
-        Assert.True(door.GetComponent<TweenRotation>().enabled);
-        Assert.True(door.GetComponent<AudioSource>().isPlaying);
+        Assert.True(door.enabled && door.GetComponent<AudioSource>().isPlaying);
         Assert.False(container);
     }
 
@@ -68,20 +63,19 @@ public class ContainerTests : Scene
     public void SolvedLockUnlocksAndTheNextClickOpens()
     {
         hero.SetActive(true);
-        Enter();
+        Trigger("OnTriggerEnter", player);
         Click();
         var made = GameObject.Find("Lock(Clone)").GetComponent<LHlock>();
         Assert.Equal(3, made.transform.position.x);
         Assert.Same(container.transform, made.lockParent);
-        Assert.Same(player, made.activator);
-        Assert.False(hero.activeSelf || player.activeSelf || container.enabled);
+        Assert.Same(player.gameObject, made.activator);
+        Assert.False(hero.activeSelf || player.gameObject.activeSelf || container.enabled);
         EngineHost.axes["Horizontal"] = 1;
         EngineHost.Step(0.5f);
         EngineHost.axes["Horizontal"] = 0;
         Click();
-        Assert.False(container.locked);
-        Assert.True(player.activeSelf && container.enabled);
-        Assert.False(made);
+        Assert.False(container.locked || made);
+        Assert.True(player.gameObject.activeSelf && container.enabled);
         Click();
         Frames(55);
         Assert.False(container);
@@ -90,12 +84,11 @@ public class ContainerTests : Scene
     [Fact]
     public void FailedLockRunsTheFailFunctionsAndStaysLocked()
     {
-        Enter();
+        Trigger("OnTriggerEnter", player);
         Click();
         Click();
-        Assert.True(container.locked);
-        Assert.Equal(1.1f, receiver.transform.localScale.x, 3);
-        Assert.True(player.activeSelf && container.enabled && container.activatorDetected);
+        Assert.True(container.locked && player.gameObject.activeSelf && container.enabled && container.activatorDetected);
+        Assert.Equal(1.1f, receiver.localScale.x, 3);
     }
 
     [Fact]
@@ -103,7 +96,7 @@ public class ContainerTests : Scene
     {
         container.soundLocked = new AudioClip();
         player.GetComponent<LHinventory>().inventory[0].tool = "key";
-        Enter();
+        Trigger("OnTriggerEnter", player);
         Assert.Contains("You don't have any lockpicks", Printed(Click));
         Assert.True(container.activatorDetected);
         Assert.Null(GameObject.Find("Lock(Clone)"));
@@ -113,10 +106,9 @@ public class ContainerTests : Scene
     }
 
     [Fact]
-    public void ToolRule()
+    public void ASlotOfOneCountsAnotherToolDoesNotAndNoToolNeedsNone()
     {
         var inventory = player.GetComponent<LHinventory>().inventory = new[] { new Inventory { tool = "key" }, new Inventory() };
-        EngineHost.Step();
         Assert.True(container.CheckRequiredTool());
         Assert.Equal(1, LHlock.requiredToolIndex);
         inventory[1].tool = "key";
@@ -128,34 +120,21 @@ public class ContainerTests : Scene
     [Fact]
     public void PromptsForLockedWithAndWithoutTheToolAndUnlocked()
     {
-        Enter();
-        EngineHost.Step();
-        Assert.Equal(new[] { "Locked Door", "Press Fire1 to unlock" }, GUI.labels.Select(l => l.text));
+        Trigger("OnTriggerEnter", player);
+        Assert.Equal("Locked Door|Press Fire1 to unlock", Labels());
         player.GetComponent<LHinventory>().inventory[0].tool = "key";
-        EngineHost.Step();
-        Assert.Equal(new[] { "Locked Door", "You don't have lockpicks" }, GUI.labels.Select(l => l.text));
+        Assert.Equal("Locked Door|You don't have lockpicks", Labels());
         container.locked = false;
-        EngineHost.Step();
-        Assert.Equal(new[] { "Open Door", "Press Fire1 to open" }, GUI.labels.Select(l => l.text));
+        Assert.Equal("Open Door|Press Fire1 to open", Labels());
     }
 
     [Fact]
-    public void RangeFollowsTheActivatorsTag()
-    {
-        EngineHost.Step();
-        container.gameObject.SendMessage("OnTriggerEnter", Make<Collider>("Rock"));
-        Assert.False(container.activatorDetected);
-        container.gameObject.SendMessage("OnTriggerEnter", playerCollider);
-        Assert.True(container.activatorDetected);
-        container.gameObject.SendMessage("OnTriggerExit", playerCollider);
-        Assert.False(container.activatorDetected);
-    }
-
-    [Fact]
-    public void TapUnderAThirdOfASecondActivatesALongerPressDoesNot()
+    public void RangeFollowsTheActivatorsTagAndATapUnderAThirdOfASecondActivates()
     {
         container.locked = false;
-        Enter();
+        Trigger("OnTriggerEnter", Make<Collider>("Rock"));
+        Assert.False(container.activatorDetected);
+        Trigger("OnTriggerEnter", player);
         Touch(TouchPhase.Began, 1);
         Touch(TouchPhase.Stationary, 20);
         Touch(TouchPhase.Ended, 1);
@@ -163,6 +142,8 @@ public class ContainerTests : Scene
         Touch(TouchPhase.Began, 1);
         Touch(TouchPhase.Ended, 1);
         Assert.True(hero.activeSelf);
+        Trigger("OnTriggerExit", player);
+        Assert.False(container.activatorDetected);
     }
 
     [Fact]

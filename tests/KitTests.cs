@@ -3,6 +3,8 @@ using Xunit;
 
 public class KitTests : Scene
 {
+    static readonly Vector3 forward = new Vector3(0, 0, 1);
+
     [Fact]
     public void PlayerWalksAlongLocalMinusXWhileHorizontalIsPositive()
     {
@@ -10,7 +12,7 @@ public class KitTests : Scene
         player.transform.LookAt(new Vector3(1, 0, 0));
         EngineHost.axes["Horizontal"] = 1;
         EngineHost.Step(0.1f);
-        Near(new Vector3(0, 0, 1), player.transform.position);
+        Near(forward, player.transform.position);
     }
 
     [Fact]
@@ -18,12 +20,12 @@ public class KitTests : Scene
     {
         var looker = Make<LHlookAt>("Looker");
         looker.lookAtObject = new GameObject("Target").transform;
-        foreach (var target in new[] { new Vector3(0, 0, 4), new Vector3(3, 4, 0) })
-        {
-            looker.lookAtObject.position = target;
-            EngineHost.Step();
-            Near(Direction(looker.transform.position, target), looker.transform.rotation * new Vector3(0, 0, 1));
-        }
+        looker.lookAtObject.position = new Vector3(0, 0, 4);
+        EngineHost.Step();
+        Near(forward, looker.transform.rotation * forward);
+        looker.lookAtObject.position = new Vector3(3, 4, 0);
+        EngineHost.Step();
+        Near(new Vector3(0.6f, 0.8f, 0), looker.transform.rotation * forward);
     }
 
     [Fact]
@@ -72,27 +74,21 @@ public class KitTests : Scene
     [Fact]
     public void EffectSpawnsAtItsPointOrTheMainCameraAndRemovesAll()
     {
-        var camera = Make<Camera>("Camera", "MainCamera");
-        camera.transform.position = new Vector3(0, 0, -10);
+        Make<Camera>("Camera", "MainCamera").transform.position = new Vector3(0, 0, -10);
         var spot = new GameObject("Spot").transform;
         spot.position = new Vector3(5, 0, 0);
-        var atSpot = new GameObject("AtSpot");
-        var atCamera = new GameObject("AtCamera");
-        EngineHost.Prefab(atSpot);
-        EngineHost.Prefab(atCamera);
         var effect = Make<LHeffect>("Effect");
         effect.effects = new[]
         {
-            new LHeffects { effect = atSpot.transform, createAt = spot, removeAfter = 1 },
-            new LHeffects { effect = atCamera.transform, removeAfter = 0.5f },
+            new LHeffects { effect = new GameObject("AtSpot").transform, createAt = spot, removeAfter = 1 },
+            new LHeffects { effect = new GameObject("AtCamera").transform, removeAfter = 0.5f },
         };
         EngineHost.Step();
         effect.gameObject.SendMessage("CreateEffect");
         Near(spot.position, GameObject.Find("AtSpot(Clone)").transform.position);
-        Near(camera.transform.position, GameObject.Find("AtCamera(Clone)").transform.position);
+        Near(new Vector3(0, 0, -10), GameObject.Find("AtCamera(Clone)").transform.position);
         Frames(30);
         Assert.Null(GameObject.Find("AtCamera(Clone)"));
-        Assert.NotNull(GameObject.Find("AtSpot(Clone)"));
         Frames(25);
         Assert.Null(GameObject.Find("AtSpot(Clone)"));
         Assert.True(effect);

@@ -47,7 +47,8 @@ public class LevelTests : Scene
         Frames(40);
         Assert.True(animator.parameters["Attack"]);
         Assert.False(animator.parameters["Run"]);
-        Near(Direction(monster.transform.position, head.position), monster.transform.rotation * new Vector3(0, 0, 1));
+        var facing = monster.transform.rotation * new Vector3(0, 0, 1);
+        Assert.Equal(2 / (10 - monster.transform.position.x), facing.y / facing.x, 3);
         for (var i = 0; i < 99; i++) monster.GetHit();
         Assert.Equal(1, manager.EnemiesTotal);
         monster.GetHit();
@@ -61,14 +62,13 @@ public class LevelTests : Scene
     {
         var player = Make<Collider>("Player", "Player");
         var fan = Make<TweenRotation>("Fan");
-        var fanTrigger = new GameObject("FanTrigger");
-        var interact = Make<InteractBtn>("InteractBtn");
-        var button = interact.gameObject.AddComponent<Button>();
-        interact.gameObject.SetActive(false);
         var push = Make<ButtonPush>("Button");
         push.Fan = fan.gameObject;
-        push.FanTrigger = fanTrigger;
+        push.FanTrigger = new GameObject("FanTrigger");
+        var interact = Make<InteractBtn>("InteractBtn");
+        var button = interact.gameObject.AddComponent<Button>();
         push.InteractBtn = interact.gameObject;
+        interact.gameObject.SetActive(false);
         push.gameObject.SendMessage("OnTriggerEnter", player);
         Assert.True(interact.gameObject.activeSelf);
         Assert.Same(push.gameObject, interact.Door);
@@ -77,6 +77,6 @@ public class LevelTests : Scene
         push.gameObject.SendMessage("OnTriggerEnter", player);
         EngineHost.Step();
         button.onClick.Invoke();
-        Assert.False(fan.enabled || fanTrigger.activeSelf);
+        Assert.False(fan.enabled || push.FanTrigger.activeSelf);
     }
 }

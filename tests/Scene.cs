@@ -3,12 +3,12 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Engine state is static: the tests run one at a time, each from a clean scene.
+// Engine state is static: the tests run one at a time, and each leaves a clean scene.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public abstract class Scene
+public abstract class Scene : IDisposable
 {
-    protected Scene() => EngineHost.Reset();
+    public void Dispose() => EngineHost.Reset();
 
     protected static T Make<T>(string name, string tag = "Untagged") where T : Component, new() =>
         new GameObject(name) { tag = tag }.AddComponent<T>();
@@ -29,20 +29,11 @@ public abstract class Scene
         var console = Console.Out;
         var printed = new StringWriter();
         Console.SetOut(printed);
-        try { act(); } finally { Console.SetOut(console); }
+        act();
+        Console.SetOut(console);
         return printed.ToString();
     }
 
-    protected static Vector3 Direction(Vector3 from, Vector3 to)
-    {
-        var way = to - from;
-        return way * (float)(1 / Math.Sqrt(way.x * way.x + way.y * way.y + way.z * way.z));
-    }
-
-    protected static void Near(Vector3 expected, Vector3 actual)
-    {
-        Assert.Equal(expected.x, actual.x, 3);
-        Assert.Equal(expected.y, actual.y, 3);
-        Assert.Equal(expected.z, actual.z, 3);
-    }
+    protected static void Near(Vector3 expected, Vector3 actual) =>
+        Assert.Equal((expected.x, expected.y, expected.z), (MathF.Round(actual.x, 3), MathF.Round(actual.y, 3), MathF.Round(actual.z, 3)));
 }

@@ -38,7 +38,6 @@ using UnityEngine;
 		container.enabled = true;
 		activator.SetActive (true);
 		container.ManualActivate ();
-		
 		Destroy (gameObject);
 	}
 	
