@@ -151,12 +151,13 @@ public class Animator : Behaviour
     public void SetTrigger(string name) => parameters[name] = true;
 }
 
-public class Material : Object
+// A value, so that each renderer, cloned or not, has a material of its own.
+public struct Material
 {
-    public Color color = new() { r = 1, g = 1, b = 1, a = 1 };
+    public Color color;
 }
 
 public class Renderer : Component
 {
-    public Material material = new Material();
+    public Material material = new() { color = new() { r = 1, g = 1, b = 1, a = 1 } };
 }
