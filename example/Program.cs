@@ -87,7 +87,8 @@ Frames(1);
 Labels();
 Click();
 Frames(10);
-Console.WriteLine($"Splat at {GameObject.Find("Splat(Clone)").transform.position}, scale {GameObject.Find("Splat(Clone)").transform.localScale}");
+var splat = GameObject.Find("Splat(Clone)").transform;
+Console.WriteLine($"Splat at {splat.position}, scale {splat.localScale}");
 Frames(100);
 Console.WriteLine($"Door opened: faces {Facing(door)}, sound playing {door.GetComponent<AudioSource>().isPlaying}");
 

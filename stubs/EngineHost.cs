@@ -67,7 +67,7 @@ public static class EngineHost
         // Scripts added during this frame begin on the next one.
         var scripts = scene.Where(g => g.activeSelf).SelectMany(g => g.components.OfType<Behaviour>()).ToList();
         foreach (var script in scripts.Where(s => !s.started))
-            if (script && script.enabled && script.gameObject.activeSelf)
+            if (Runs(script))
             {
                 script.started = true;
                 script.Call("Start");
@@ -91,10 +91,11 @@ public static class EngineHost
         click = false;
     }
 
+    static bool Runs(Behaviour script) => script && script.enabled && script.gameObject.activeSelf;
+
     static void Send(List<Behaviour> scripts, string method)
     {
-        foreach (var script in scripts)
-            if (script && script.started && script.enabled && script.gameObject.activeSelf)
-                script.Call(method);
+        foreach (var script in scripts.Where(s => s.started && Runs(s)))
+            script.Call(method);
     }
 }
