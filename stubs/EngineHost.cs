@@ -21,6 +21,7 @@ public static class EngineHost
     {
         public MonoBehaviour owner;
         public IEnumerator steps;
+        public string method;
         public float at;
         public int frame;
     }
@@ -41,12 +42,15 @@ public static class EngineHost
     // A prefab is kept out of the scene: it runs nothing and Find does not see it.
     public static void Prefab(GameObject prefab) => scene.Remove(prefab);
 
-    internal static void Run(MonoBehaviour owner, IEnumerator steps)
+    internal static void Run(MonoBehaviour owner, IEnumerator steps, string method = null)
     {
-        var routine = new Routine { owner = owner, steps = steps };
+        var routine = new Routine { owner = owner, steps = steps, method = method };
         routines.Add(routine);
         Resume(routine);
     }
+
+    internal static void Stop(MonoBehaviour owner, string method) =>
+        routines.RemoveAll(r => r.owner == owner && r.method == method);
 
     static void Resume(Routine routine)
     {

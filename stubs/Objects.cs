@@ -96,7 +96,8 @@ public class Behaviour : Component
 public class MonoBehaviour : Behaviour
 {
     public void StartCoroutine(IEnumerator routine) => EngineHost.Run(this, routine);
-    public void StartCoroutine(string method) => StartCoroutine((IEnumerator)Call(method));
+    public void StartCoroutine(string method) => EngineHost.Run(this, (IEnumerator)Call(method), method);
+    public void StopCoroutine(string method) => EngineHost.Stop(this, method);
     public static void print(object message) => Console.WriteLine(message);
 }
 

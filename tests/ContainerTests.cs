@@ -51,6 +51,7 @@ public class ContainerTests : Scene
         Trigger("OnTriggerEnter", player);
         Click();
         Assert.True(hero.activeSelf);
+        Click();
         Assert.Equal(1.1f, receiver.localScale.x, 3);
         Frames(45);
         Assert.False(door.enabled);

@@ -173,6 +173,7 @@ using System.Collections;
 		// Unlocked...
 		else {
 			// The door opens after a one second delay, and this container is then destroyed.
+			enabled = false;
 			StartCoroutine (Wait_for_Door_open ());
 			// Activate all LHhero instances.
 			print (heroStuff.Length);

@@ -69,6 +69,7 @@ public class BigMonster : MonoBehaviour
                 // leaves stopping distance.
                 Onced = false;
                 doneWithRoar = false;
+                StopCoroutine("waitForRoar");
             }
         }
     }
