@@ -263,10 +263,9 @@ using System.Collections;
 	/// caption height below the first.
 	/// </summary>
 	public virtual void OnGUI () {
-		var t = true;
 		GUI.skin = guiSkin;
-		if (activatorDetected == t) {
-			if (locked == t) {
+		if (activatorDetected) {
+			if (locked) {
 				GUI.Label (new Rect (Screen.width*0.5f - captionWidth*0.5f, Screen.height*0.5f - captionHeight*0.5f, captionWidth, captionHeight), lockedCaption);
 				if (requiredTool != string.Empty) {
 					// Runs the inventory check on every GUI event, which also rewrites the stored
